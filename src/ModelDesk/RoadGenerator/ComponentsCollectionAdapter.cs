@@ -1,0 +1,116 @@
+using torneTec.ProjectExperimentInternalLib5;
+using torneTec.MDLDProjectManagerInternalLib;
+using torneTec.XDeskFrameLib2;
+using torneTec.MDLDParameterizationInternalLib;
+
+using torneTec.ModelDesk.RoadGenerator.Messages;
+
+namespace torneTec.ModelDesk.RoadGenerator
+{
+    #region _Application_Wrapper
+
+    /// <summary>
+    /// Finds frame components by interface in the host application's component list.
+    /// </summary>
+    internal static class ComponentsCollectionAdapter
+    {
+        #region public
+
+        internal static IDSProjectManager ProjectManager
+        {
+            get
+            {
+                return GetFrameInterface<IDSProjectManager>() as IDSProjectManager;
+            }
+        }
+
+        internal static IDSProjectDataSupply ProjectDataSupply
+        {
+            get
+            {
+                return GetFrameInterface<IDSProjectDataSupply>() as IDSProjectDataSupply;
+            }
+        }
+
+        internal static IDSExperimentConfiguration ExperimentConfiguration
+        {
+            get
+            {
+                return GetFrameInterface<IDSExperimentConfiguration>() as IDSExperimentConfiguration;
+            }
+        }
+
+        internal static IDSExperimentModification ExperimentModification
+        {
+            get
+            {
+                return GetFrameInterface<IDSExperimentModification>() as IDSExperimentModification;
+            }
+        }
+
+        /// <summary>
+        /// Null when the application service is missing or does not implement IApplicationInternal.
+        /// </summary>
+        internal static IApplicationInternal ApplicationInternal
+        {
+            get
+            {
+                IApplicationInternal applInternal = null;
+                if (null != ServiceProviderAdapter._Application)
+                {
+                    applInternal = ServiceProviderAdapter._Application as IApplicationInternal;
+                }
+                return applInternal;
+            }
+        }
+
+        internal static IDSExperimentContentSupport ExperimentContentSupport
+        {
+            get
+            {
+                return GetFrameInterface<IDSExperimentContentSupport>() as IDSExperimentContentSupport;
+            }
+        }
+
+        /// <summary>
+        /// Goes through the _MDLDParameterization component to reach its Parameterization object,
+        /// and returns null at either step if it is missing.
+        /// </summary>
+        internal static IDSParameterization GetParametrizationInterface()
+        {
+            IDSParameterization paremeterization = null;
+            _MDLDParameterization mdldParameterization = GetFrameInterface<_MDLDParameterization>() as _MDLDParameterization;
+            if (null != mdldParameterization)
+            {
+                paremeterization = mdldParameterization.Parameterization as IDSParameterization;
+            }
+            return paremeterization;
+        }
+        #endregion
+
+        #region private
+
+        /// <summary>
+        /// Returns the first component in the list that implements T, so the order of the list
+        /// decides which one wins if several match.
+        /// </summary>
+        private static object GetFrameInterface<T>() where T : class
+        {
+            _Application applInternal = ServiceProviderAdapter._Application;
+            if (null != applInternal)
+            {
+                foreach (object item in applInternal.Components)
+                {
+                    if (item as T != null)
+                    {
+                        return (item as T);
+                    }
+                }
+            }
+            return null;
+        }
+        #endregion
+    }
+
+    #endregion
+}
