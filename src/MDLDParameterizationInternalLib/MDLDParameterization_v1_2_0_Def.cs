@@ -3,7 +3,6 @@ namespace torneTec.MDLDParameterizationInternalLib {
     ///TypeIdentifier:32773;
     ///torneTec.MDLDParameterizationInternalLib.IDSParameterization
     ///</summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("DC8CC632-C4A1-4A62-9E67-4207E1DA4588")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImportAttribute()]
@@ -24,7 +23,6 @@ namespace torneTec.MDLDParameterizationInternalLib {
     ///TypeIdentifier:32780;
     ///torneTec.MDLDParameterizationInternalLib.MDLDParameterization
     ///</summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("668E9D8C-0805-462E-BCB4-445488F59B28")]
     [System.Runtime.InteropServices.ComImportAttribute()]
     public interface _MDLDParameterization {

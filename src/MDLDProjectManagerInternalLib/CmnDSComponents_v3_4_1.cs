@@ -66,7 +66,6 @@ namespace torneTec.MDLDProjectManagerInternalLib {
     ///TypeIdentifier:3A71F325-6102-4A4A-909B-CE07CDE00B3A
     /// !! This interface is automatically generated from COM-interfaces Type-Library. Don't modify!!
     /// </summary>
-    [System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("3A71F325-6102-4A4A-909B-CE07CDE00B3A")]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
     [System.Runtime.InteropServices.ComImportAttribute()]

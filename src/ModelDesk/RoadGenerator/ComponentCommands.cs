@@ -1,8 +1,6 @@
 using torneTec.Common.FrameComponent;
 using torneTec.ModelDesk.BaseLibraries.FrameSupport;
-using torneTec.ModelDesk.BaseResources;
 using torneTec.ModelDesk.RoadGenerator.Properties;
-using torneTec.ModelDesk.RoadGeneratorMessages;
 using System.Collections.Generic;
 
 namespace torneTec.ModelDesk.RoadGenerator

@@ -12,11 +12,13 @@ namespace torneTec.ModelDesk.RoadGenerator
     /// <summary>
     /// Finds frame components by interface in the host application's component list.
     /// </summary>
-    internal static class ComponentsCollectionAdapter
+    internal class ComponentsCollectionAdapter
     {
         #region public
+        internal static ComponentsCollectionAdapter Instance { get; } = new ComponentsCollectionAdapter();
+        internal T GetInterface<T>() where T : class => GetFrameInterface<T>() as T;
 
-        internal static IDSProjectManager ProjectManager
+        internal IDSProjectManager ProjectManager
         {
             get
             {
@@ -24,7 +26,7 @@ namespace torneTec.ModelDesk.RoadGenerator
             }
         }
 
-        internal static IDSProjectDataSupply ProjectDataSupply
+        internal IDSProjectDataSupply ProjectDataSupply
         {
             get
             {

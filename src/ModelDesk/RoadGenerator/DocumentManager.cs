@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using torneTec.Common.FrameComponent;
 using torneTec.Common.MessageHandler;
-using torneTec.Common.MessageHandler.MessageWrapper;
 using torneTec.ModelDesk.BaseLibraries.Controls;
 using torneTec.ModelDesk.BaseLibraries.FrameSupport;
 using torneTec.ModelDesk.BaseLibraries.ProjectAccess;
@@ -15,7 +14,6 @@ using torneTec.ModelDesk.RoadGenerator.Messages;
 using torneTec.ModelDesk.RoadGenerator.Properties;
 using torneTec.ModelDesk.RoadGenerator.RoadGeneratorAutomation;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.Core.FactoryManager;
-using torneTec.ScenarioManagement.ScenarioAccess.Data.RoadData.BusinessLayer;
 
 namespace torneTec.ModelDesk.RoadGenerator
 {
@@ -182,7 +180,7 @@ namespace torneTec.ModelDesk.RoadGenerator
             // Always returns false, whatever OpenRoadDocument returns.
             bool result = false;
 
-            string roadFile = ProjectExperimentAdapter.GetActiveItem(ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces.ExperimentContentType.ROAD);
+            string roadFile = ProjectExperimentAdapter.GetActiveItem(ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces.ExperimentContentType.Road);
 
             // An empty string means no active road, and nothing is opened.
             if (roadFile.Length > 0)
@@ -496,7 +494,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                     break;
 
                 case "RoadGenerator.Command.Export":
-                    string activeRoadPath = ProjectExperimentAdapter.GetActiveItem(ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces.ExperimentContentType.ROAD);
+                    string activeRoadPath = ProjectExperimentAdapter.GetActiveItem(ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces.ExperimentContentType.Road);
                     // The warning is informational only; the export of the file on disk runs even
                     // when the open copy has unsaved changes.
                     if (this.OpenRoad != null && this.OpenRoad.Modified && this.IsRoadOpen && OpenRoad.DocumentFilePath == activeRoadPath)
@@ -540,10 +538,10 @@ namespace torneTec.ModelDesk.RoadGenerator
 
                             Cursor.Current = Cursors.Default;
 
-                            // Both the out flag and the result are checked: a cancelled import
-                            // produces no message, a failed validation gets its own message,
+                            // Both the out flag and the result are checked: a successful or
+                            // cancelled import produces no message, a failed validation gets its own message,
                             // anything else an unknown-reason message.
-                            if (!passedValidation)
+                            if (!passedValidation && projectDataSupportResult != ProjectDataSupportResult.Done)
                             {
                                 if (projectDataSupportResult == ProjectDataSupportResult.FailedValidation)
                                 {

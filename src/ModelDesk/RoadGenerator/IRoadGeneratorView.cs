@@ -24,8 +24,8 @@ namespace torneTec.ModelDesk.RoadGenerator
   };
 
   enum ImportState {
-   All,
-   None,
-   Undefined,
+   PleaseAsk,
+   StopAsking,
+   StopNotAsking,
   };
  }

@@ -1,20 +1,13 @@
 using torneTec.Common.MessageHandler;
-using torneTec.Common.MessageHandler.MessageWrapper;
-using torneTec.Common.MessageHandlerInterfaces;
 using torneTec.ModelDesk.BaseLibraries.Controls;
 using torneTec.ModelDesk.BaseLibraries.FrameSupport;
-using torneTec.ModelDesk.BaseLibraries.MessageHandling;
-using torneTec.ModelDesk.BaseLibraries.PluginManager;
 using torneTec.ModelDesk.BaseLibraries.ProjectAccess;
 using torneTec.ModelDesk.RoadGenerator.Messages;
 using torneTec.ModelDesk.RoadGenerator.Properties;
-using torneTec.ModelDesk.RoadGenerator.Utils;
 using torneTec.ModelDesk.ProjectAccessInterfaces.Enums;
 using torneTec.ModelDesk.ProjectAccessInterfaces.Interfaces;
-using torneTec.ModelDesk.RoadGenerator.Controls;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.Road;
-using torneTec.ScenarioManagement.ScenarioAccess.Data.Road.Utils;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -102,7 +95,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                         // ProjectDataSupportImpl has no default value, so it must be set before
                         // this path runs or the call throws and ends in the failure message.
                         ProjectDataSupportResult result = ProjectDataSupportImpl.AddFile(full_file, DataFileType.OTHERS);
-                        if (result != ProjectDataSupportResult.SETVARIABLE_OK)
+                        if (result != ProjectDataSupportResult.Done)
                         {
                             // copying of road file has failed
                             return false;
@@ -254,7 +247,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                 {
                     // The int value of the content type indexes the configuration; a null entry is
                     // normalized to an empty string so callers never get null.
-                    value = experimentConfiguration[((int)contentType), ""];
+                    value = experimentConfiguration[((int)contentType), null];
                     if (value == null)
                         value = string.Empty;
                 }

@@ -12,7 +12,6 @@ using ComBase = torneTec.Common.ComBase;
 using DataTypes = torneTec.Common.DataTypes;
 using Serialization = torneTec.Common.Serialization;
 using CmnMessageHandler = torneTec.Common.MessageHandler;
-using MessageWrapper = torneTec.Common.MessageHandler.MessageWrapper;
 
 namespace torneTec.ModelDesk.RoadGenerator
 {
@@ -49,7 +48,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             // A valid road file is always accepted; the plugin importer is asked only when that
             // check fails and a plugin host is set.
-            bool doHandle = Road.IsRoadValid(FileName);
+            bool doHandle = RoadNetwork.IsValid(FileName);
 
             // If the road is not valid, then check whether a plugin can import the file
             if (!doHandle && this.PluginHostAdapter != null)

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using torneTec.ModelDesk.RoadGenerator.GUI;
-using torneTec.ModelDesk.RoadGenerator.Data;
 using torneTec.ModelDesk.RoadGenerator.Properties;
 
 using torneTec.Common;
@@ -21,20 +20,20 @@ namespace torneTec.ModelDesk.RoadGenerator
         #region public
 
         /// <summary>
-        /// Shows a file dialog restricted to the storage folder for the given content type, which
-        /// is road by default.
+        /// Shows a file dialog restricted to the given document root, filtered by the given file
+        /// filter.
         /// </summary>
-        internal static string OpenFileDialog(DSExperimentContentType itemType = DSExperimentContentType.ectROAD)
+        internal static string OpenFileDialog(string documentRoot, string fileFilter, string fileExtension)
         {
             string selectedFile = string.Empty;
             DSCRestrictedFileDialogWrapper fileDialog = new DSCRestrictedFileDialogWrapper();
             if (null != fileDialog)
             {
                 fileDialog.CreateFileDialog(true,
-                                            Properties.Resources.Document_Road_FileFilter,
+                                            fileFilter,
                                             false, "");
 
-			    fileDialog.SetDocumentRoot(ProjectExperimentAdapter.GetStoragePath(itemType ));
+			    fileDialog.SetDocumentRoot(documentRoot);
 
 			    if (DialogResult.OK == fileDialog.ShowDialog( ))
 			    {
@@ -50,17 +49,17 @@ namespace torneTec.ModelDesk.RoadGenerator
             return selectedFile;
         }
 
-        internal static string SaveFileDialog(DSExperimentContentType itemType = DSExperimentContentType.ectROAD)
+        internal static string SaveFileDialog(string documentRoot, string fileFilter, string fileExtension)
         {
             string selectedFile = string.Empty;
             DSCRestrictedFileDialogWrapper fileDialog = new DSCRestrictedFileDialogWrapper();
             if (null != fileDialog)
             {
                 fileDialog.CreateFileDialog(false,
-                                            Properties.Resources.Document_Road_FileFilter,
+                                            fileFilter,
                                             false, "");
 
-                fileDialog.SetDocumentRoot(ProjectExperimentAdapter.GetStoragePath(itemType));
+                fileDialog.SetDocumentRoot(documentRoot);
 
                 if (DialogResult.OK == fileDialog.ShowDialog())
                 {
@@ -69,7 +68,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                     {
                         // The road file extension is forced onto the chosen name, so a name typed
                         // without it, or with another one, still ends with it.
-                        return Path.ChangeExtension(selectedFiles[0], Resources.Document_Road_FileExtension);
+                        return Path.ChangeExtension(selectedFiles[0], fileExtension);
                     }
                 }
             }

@@ -78,6 +78,8 @@ namespace torneTec.ModelDesk.RoadGenerator
             return tmpDoc == null || tmpDoc.SaveChanges(SaveBehavior.SaveBehavior_DontShowAlertDialog);
         }
 
+        public object LoadRoad(string bstrFilePath) => m_DocumentManager?.AutomationWrapper;
+
         #endregion IDSRoadDataSupply
     }
 }

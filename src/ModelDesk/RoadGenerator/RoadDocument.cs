@@ -18,14 +18,12 @@ using torneTec.ModelDesk.RoadGenerator.GUI;
 using torneTec.ModelDesk.RoadGenerator.Messages;
 using torneTec.ModelDesk.RoadGenerator.Properties;
 using torneTec.ModelDesk.RoadGenerator.RoadGeneratorAutomation;
-using torneTec.ProjectExperimentLib;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.AliasSupport.Interfaces;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.Road;
 using Application = System.Windows.Application;
 using Cursors = System.Windows.Input.Cursors;
 using File = System.IO.File;
-using MessageBox = torneTec.Common.MessageHandler.MessageWrapper.MessageWrapper;
 using Path = System.IO.Path;
 using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 // ReSharper disable RedundantBaseQualifier
@@ -121,7 +119,9 @@ namespace torneTec.ModelDesk.RoadGenerator
                break;
 
             case SaveBehavior.NeverPromptForSaveAs:
-            // Both behaviours save without asking; SaveFile still opens a save-as dialog when the
+            case SaveBehavior.SaveAlways:
+            case SaveBehavior.SaveBehavior_DontShowAlertDialog:
+            // These behaviours save without asking; SaveFile still opens a save-as dialog when the
             // document has no path yet.
             case SaveBehavior.PromptForSave:
                result = SaveFile();

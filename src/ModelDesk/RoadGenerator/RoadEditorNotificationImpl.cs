@@ -8,7 +8,7 @@ namespace torneTec.ModelDesk.RoadGenerator
     /// Provides the interface implementation for the editor notification interface of ModelDesk.
     /// </summary>
     [CLSCompliant(false)]
-    internal class RoadEditorNotificationImpl : MDLDProjectManagerInternalLib.IDSRoadEditorNotification
+    internal class RoadEditorNotificationImpl : global::MDLDProjectManagerInternalLib.IDSRoadEditorNotification
     {
         private DocumentManager documentManager;
 

@@ -107,6 +107,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                 return service as _Application;
             }
         }
+        public static ModelDeskNXFrameAccess.Interfaces.IMNXModelDeskComponentAccess ModelDeskComponentAccess => new ModelDeskNXFrameAccess.ModelDeskComponentAccess();
 
 
         #region private
