@@ -80,10 +80,9 @@ namespace torneTec.ModelDesk.RoadGenerator
                     // outside the project pool). In this case copy the road file into the project
                     // pool and pass the relative file path to the ModelDesk project.
                     string rel_file = GetRelativeFilePath(file, ExperimentContentType.Road);
-                    // The relative path is turned back into a full pool path and then made
-                    // relative again, so that a file picked outside the pool ends up with a
-                    // pool-relative name.
-                    string full_file = GetStoragePath(ExperimentContentType.Road, rel_file);
+                    // A rooted path is kept as it is; a relative one is turned back into a full
+                    // pool path and then made relative again.
+                    string full_file = Path.IsPathRooted(file) ? file : GetStoragePath(ExperimentContentType.Road, rel_file);
                     // GetFullPath resolves any ".." segments so the later pool-membership check
                     // compares normalized paths.
                     full_file = Path.GetFullPath(full_file);
@@ -100,6 +99,8 @@ namespace torneTec.ModelDesk.RoadGenerator
                             // copying of road file has failed
                             return false;
                         }
+                        // The file was copied into the pool root under its own name.
+                        rel_file = Path.GetFileName(full_file);
                     }
 
                     // SetLink returns zero on success; any other value falls through to the

@@ -1,0 +1,62 @@
+// Stand-in of the host program: the site its frame gives one document window.
+using System;
+using torneTec.Common.FrameComponent;
+
+namespace HostStandIn
+{
+    /// <summary>
+    /// The frame's side of a document window: caption, tab, state flags and the document commands.
+    /// </summary>
+    public class DocumentWindowSite : IDocumentWindowSite, IPredefinedFrameCommands, IWorkbookTab
+    {
+        public DocumentWindowSite(FrameSite frameSite)
+        {
+            this.DocumentSave = frameSite.GetCommand("Frame.Command.DocumentSave");
+            this.DocumentSaveAs = frameSite.GetCommand("Frame.Command.DocumentSaveAs");
+            this.DocumentClose = frameSite.GetCommand("Frame.Command.DocumentClose");
+            this.DocumentPrint = frameSite.GetCommand("Frame.Command.DocumentPrint");
+        }
+
+        public event EventHandler Activated;
+
+        public event EventHandler DeactivatingDocument;
+
+        public event EventHandler<HelpRequestedEventArgs> HelpRequested;
+
+        public string Caption { get; set; }
+
+        public bool IsModified { get; set; }
+
+        public bool IsDocumentActive { get; private set; }
+
+        /// <summary>
+        /// Set when the window asked to be closed.
+        /// </summary>
+        public bool IsDestroyed { get; private set; }
+
+        public IWorkbookTab WorkbookTab => this;
+
+        public string Tooltip { get; set; }
+
+        public IPredefinedFrameCommands PredefinedCommands => this;
+
+        public IFrameCommand DocumentSave { get; }
+
+        public IFrameCommand DocumentSaveAs { get; }
+
+        public IFrameCommand DocumentClose { get; }
+
+        public IFrameCommand DocumentPrint { get; }
+
+        public void Activate()
+        {
+            this.IsDocumentActive = true;
+        }
+
+        public void DestroyWindow()
+        {
+            this.IsDestroyed = true;
+            this.IsDocumentActive = false;
+        }
+    }
+}
