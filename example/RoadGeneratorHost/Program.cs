@@ -62,17 +62,20 @@ internal static class Program
                         break;
                     case "activate":
                         roadGenerator.Activate(args[++i]);
+                        PrintActiveRoad(host);
                         break;
                     case "auto-activate":
                         roadEditor.AutomationActivate(args[++i]);
+                        PrintActiveRoad(host);
                         break;
                     case "drop":
-                        var dragged = new NavigatorItem(args[++i], pool);
+                        var dragged = new NavigatorItem(args[++i], null);
                         int canDrop = roadGenerator.CanDropItem(dragged, roadSlot);
                         Console.WriteLine("CanDropItem: " + canDrop);
                         if (canDrop != 0)
                         {
                             roadGenerator.ItemDropped(dragged, roadSlot, 0);
+                            PrintActiveRoad(host);
                         }
 
                         break;
@@ -117,10 +120,14 @@ internal static class Program
                 Console.WriteLine($"{verb} failed: {ex.GetType().Name}: {ex.Message}");
             }
 
-            Console.WriteLine("  active road: " + host.ProjectManager[(int)ExperimentContentType.Road, null]);
         }
 
         host.Stop();
         return 0;
+    }
+
+    private static void PrintActiveRoad(Host host)
+    {
+        Console.WriteLine("active road: " + host.ProjectManager[(int)ExperimentContentType.Road, null]);
     }
 }

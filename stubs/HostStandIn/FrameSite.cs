@@ -89,6 +89,7 @@ namespace HostStandIn
         /// </summary>
         private void Raise(string eventName, Action raise)
         {
+            Console.WriteLine("Host: " + eventName);
             try
             {
                 raise();

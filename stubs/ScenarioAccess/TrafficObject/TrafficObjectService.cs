@@ -62,7 +62,7 @@ namespace torneTec.ScenarioManagement.ScenarioAccess.Data.TrafficObject
         {
             List<IItem> items = Flatten(this.TrafficObjectsPool).ToList();
             IItem item = items.FirstOrDefault(i => i.ID == id);
-            if (item == null && relativePath != null)
+            if (item == null && !string.IsNullOrEmpty(relativePath))
             {
                 string wanted = TrafficObjectItem.Normalize(relativePath);
                 item = items.FirstOrDefault(i => TrafficObjectItem.Normalize(i.Path) == wanted);
