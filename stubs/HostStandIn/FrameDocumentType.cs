@@ -57,18 +57,35 @@ namespace HostStandIn
             this.Icons.Add(icon);
         }
 
+        /// <summary>
+        /// Creates a window, sets its site and shows it as the active document window.
+        /// </summary>
         public IDocumentWindow NewDocument(string templateFileName)
         {
             IDocumentWindow window = this.CreateDocumentWindow();
-            window.SetSite(new DocumentWindowSite(this.frameSite) { Caption = this.UnsavedDocumentTitle });
+            var site = new DocumentWindowSite(this.frameSite) { Caption = this.UnsavedDocumentTitle };
+            window.SetSite(site);
+            site.Activate();
             return window;
         }
 
+        /// <summary>
+        /// Creates a window, sets its site and reads the file: shown as the active document window,
+        /// or disposed and null when reading fails.
+        /// </summary>
         public IDocumentWindow OpenDocument(string fileName, bool readOnly, object options)
         {
             IDocumentWindow window = this.CreateDocumentWindow();
-            window.SetSite(new DocumentWindowSite(this.frameSite));
-            return window.ReadDocumentFile(fileName) ? window : null;
+            var site = new DocumentWindowSite(this.frameSite);
+            window.SetSite(site);
+            if (!window.ReadDocumentFile(fileName))
+            {
+                (window as IDisposable)?.Dispose();
+                return null;
+            }
+
+            site.Activate();
+            return window;
         }
     }
 }

@@ -9,8 +9,11 @@ namespace HostStandIn
     /// </summary>
     public class DocumentWindowSite : IDocumentWindowSite, IPredefinedFrameCommands, IWorkbookTab
     {
+        private readonly FrameSite frameSite;
+
         public DocumentWindowSite(FrameSite frameSite)
         {
+            this.frameSite = frameSite;
             this.DocumentSave = frameSite.GetCommand("Frame.Command.DocumentSave");
             this.DocumentSaveAs = frameSite.GetCommand("Frame.Command.DocumentSaveAs");
             this.DocumentClose = frameSite.GetCommand("Frame.Command.DocumentClose");
@@ -48,15 +51,40 @@ namespace HostStandIn
 
         public IFrameCommand DocumentPrint { get; }
 
+        /// <summary>
+        /// Makes this window the frame's one active document window.
+        /// </summary>
         public void Activate()
         {
-            this.IsDocumentActive = true;
+            this.frameSite.ActivateDocument(this);
         }
 
         public void DestroyWindow()
         {
+            if (this.IsDocumentActive)
+            {
+                this.frameSite.ActivateDocument(null);
+            }
+
             this.IsDestroyed = true;
-            this.IsDocumentActive = false;
+        }
+
+        /// <summary>
+        /// Activates or deactivates the window: DeactivatingDocument before it loses, Activated after
+        /// it gets the active state.
+        /// </summary>
+        internal void SetActive(bool active)
+        {
+            if (!active)
+            {
+                this.DeactivatingDocument?.Invoke(this, EventArgs.Empty);
+            }
+
+            this.IsDocumentActive = active;
+            if (active)
+            {
+                this.Activated?.Invoke(this, EventArgs.Empty);
+            }
         }
     }
 }

@@ -12,6 +12,7 @@ namespace HostStandIn
     public class FrameSite : IFrameComponentSite
     {
         private readonly Dictionary<string, FrameCommand> frameCommands = new Dictionary<string, FrameCommand>();
+        private DocumentWindowSite activeDocument;
 
         public event EventHandler<CreateUserInterfaceEventArgs> CreateUserInterface;
 
@@ -55,12 +56,20 @@ namespace HostStandIn
         }
 
         /// <summary>
-        /// Executes a bound command as the frame does: asks its state, then runs it if enabled.
+        /// Executes a command as the frame does: a document command (save, save as, close) through the
+        /// binding of the given window, any other through the component's binding, asking its state
+        /// first and running it if enabled; the "New" command of a document type creates a document.
         /// </summary>
         /// <returns>false if the command is not bound or not enabled</returns>
-        public bool Execute(string commandId)
+        public bool Execute(string commandId, IDocumentWindow window = null)
         {
-            FrameCommandBinding binding = this.Commands.FirstOrDefault(b => b.CommandID == commandId);
+            DocumentType documentType = this.DocumentTypes.FirstOrDefault(t => t.NewCommand.CommandID == commandId);
+            if (documentType != null && documentType.CanBeCreated)
+            {
+                return documentType.NewDocument(null) != null;
+            }
+
+            FrameCommandBinding binding = (window?.Commands ?? this.Commands).FirstOrDefault(b => b.CommandID == commandId);
             if (binding == null)
             {
                 return false;
@@ -75,6 +84,19 @@ namespace HostStandIn
 
             binding.RaiseExecuted();
             return true;
+        }
+
+        /// <summary>
+        /// Makes the window of the site the one active document window (null: none is active).
+        /// </summary>
+        internal void ActivateDocument(DocumentWindowSite site)
+        {
+            if (this.activeDocument != site)
+            {
+                this.activeDocument?.SetActive(false);
+                this.activeDocument = site;
+                site?.SetActive(true);
+            }
         }
 
         private IDocumentType CreateDocumentType(string documentTypeId)

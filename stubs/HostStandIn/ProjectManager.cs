@@ -69,6 +69,7 @@ namespace HostStandIn
 
             this.Links[contentName] = (componentName, relativeFilePath);
             Console.WriteLine($"Host: {contentName} linked to {componentName}/{relativeFilePath}");
+            this.NotifyActiveContentChanged(contentName);
             return 0;
         }
 
@@ -78,6 +79,8 @@ namespace HostStandIn
             {
                 throw new InvalidOperationException("No " + contentName + " is linked.");
             }
+
+            this.NotifyActiveContentChanged(contentName);
         }
 
         public object GetAvailableObjects(string componentName, ScopeType scope, ExperimentContentType contentType, int visibleOnly, object filter)
@@ -204,6 +207,57 @@ namespace HostStandIn
             ppEnum = null;
         }
 
+        /// <summary>
+        /// Delivers ExperimentUpdated (e.g. the experiment was saved, its project closed) to the advised sinks.
+        /// </summary>
+        public void RaiseExperimentUpdated(UpdateReason reason)
+        {
+            foreach (IDSProjectManagerEvents sink in this.EventSinks.Values.OfType<IDSProjectManagerEvents>().ToList())
+            {
+                Deliver(nameof(sink.ExperimentUpdated), () => sink.ExperimentUpdated(this, reason));
+            }
+        }
+
+        /// <summary>
+        /// Delivers ProjectActionFinished (turn 1 at the start, 3 at the end of an open, import or close)
+        /// to the advised sinks that take IDSProjectManagerEvents2.
+        /// </summary>
+        public void RaiseProjectActionFinished(UpdateReason reason, int turn)
+        {
+            foreach (IDSProjectManagerEvents2 sink in this.EventSinks.Values.OfType<IDSProjectManagerEvents2>().ToList())
+            {
+                Deliver(nameof(sink.ProjectActionFinished), () => sink.ProjectActionFinished(this, reason, turn));
+            }
+        }
+
         #endregion
+
+        /// <summary>
+        /// Tells the observers (components added with AddComponent) that the experiment's content of
+        /// that name (e.g. "Road") changed.
+        /// </summary>
+        private void NotifyActiveContentChanged(string contentName)
+        {
+            int contentType = (int)(ExperimentContentType)Enum.Parse(typeof(ExperimentContentType), contentName);
+            foreach (MDLD.IDSExperimentConfigurationEvents observer in this.Components.Values.OfType<MDLD.IDSExperimentConfigurationEvents>().ToList())
+            {
+                Deliver(nameof(observer.ActiveContentChanged), () => observer.ActiveContentChanged(contentType));
+            }
+        }
+
+        /// <summary>
+        /// Calls a component; a failing component is logged and the host goes on.
+        /// </summary>
+        private static void Deliver(string eventName, Action deliver)
+        {
+            try
+            {
+                deliver();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine($"{eventName} failed: {ex.GetType().Name}: {ex.Message}");
+            }
+        }
     }
 }

@@ -154,7 +154,7 @@ namespace torneTec.ScenarioManagement.ScenarioAccess.Data.Road
 
         /// <summary>
         /// Writes the road file (current version); false if the file exists and may not be
-        /// overwritten, or on an IO error. Clears IsModified on success.
+        /// overwritten, or on an IO error. Clears IsModified on success and raises PropertyChanged for it.
         /// </summary>
         public bool SerializeRoadNetwork(string filePath, bool overwriteExisting)
         {
@@ -193,6 +193,7 @@ namespace torneTec.ScenarioManagement.ScenarioAccess.Data.Road
             }
 
             this.IsModified = false;
+            this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(this.IsModified)));
             return true;
         }
 

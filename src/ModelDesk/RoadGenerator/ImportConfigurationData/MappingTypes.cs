@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Xml.Serialization;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.TrafficObject.Interfaces;
 
@@ -6,8 +7,15 @@ namespace torneTec.ModelDesk.RoadGenerator.ImportConfigurationData
     /// <summary>
     /// Maps one kind of OpenDRIVE element to an item of the traffic object library.
     /// </summary>
-    public abstract class MappingBase
+    public abstract class MappingBase : INotifyPropertyChanged
     {
+        private bool isValid;
+
+        /// <summary>
+        /// Raised when the valid flag changes, so the view shows the new flag.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
+
         /// <summary>
         /// Gets or sets the OpenDRIVE type of the element.
         /// </summary>
@@ -22,7 +30,18 @@ namespace torneTec.ModelDesk.RoadGenerator.ImportConfigurationData
         /// Gets or sets whether the target resolves to an item of the traffic object library.
         /// </summary>
         [XmlIgnore]
-        public bool IsValid { get; set; }
+        public bool IsValid
+        {
+            get => this.isValid;
+            set
+            {
+                if (this.isValid != value)
+                {
+                    this.isValid = value;
+                    this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(this.IsValid)));
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -50,9 +69,16 @@ namespace torneTec.ModelDesk.RoadGenerator.ImportConfigurationData
     /// <summary>
     /// The traffic object of a mapping, kept by its Guid and by its path in the library.
     /// </summary>
-    public class MappingTarget
+    public class MappingTarget : INotifyPropertyChanged
     {
         #region Properties
+
+        private string relativePath = string.Empty;
+
+        /// <summary>
+        /// Raised when the path changes, so the view shows a repaired target.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Gets or sets the Guid of the traffic object; empty when none is set.
@@ -62,7 +88,18 @@ namespace torneTec.ModelDesk.RoadGenerator.ImportConfigurationData
         /// <summary>
         /// Gets or sets the path of the traffic object, relative to the library.
         /// </summary>
-        public string RelativePath { get; set; } = string.Empty;
+        public string RelativePath
+        {
+            get => this.relativePath;
+            set
+            {
+                if (this.relativePath != value)
+                {
+                    this.relativePath = value;
+                    this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(this.RelativePath)));
+                }
+            }
+        }
 
         #endregion
 
