@@ -112,14 +112,7 @@ namespace HostStandIn
         private void Raise(string eventName, Action raise)
         {
             Console.WriteLine("Host: " + eventName);
-            try
-            {
-                raise();
-            }
-            catch (Exception ex)
-            {
-                Console.WriteLine($"{eventName} failed: {ex.GetType().Name}: {ex.Message}");
-            }
+            Host.Deliver(eventName, raise);
         }
     }
 }

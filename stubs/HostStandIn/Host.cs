@@ -75,5 +75,20 @@ namespace HostStandIn
         {
             this.FrameSite.Stop();
         }
+
+        /// <summary>
+        /// Calls a component; a failing component is logged and the host goes on.
+        /// </summary>
+        internal static void Deliver(string eventName, Action deliver)
+        {
+            try
+            {
+                deliver();
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine($"{eventName} failed: {ex.GetType().Name}: {ex.Message}");
+            }
+        }
     }
 }

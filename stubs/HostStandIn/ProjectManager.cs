@@ -214,7 +214,7 @@ namespace HostStandIn
         {
             foreach (IDSProjectManagerEvents sink in this.EventSinks.Values.OfType<IDSProjectManagerEvents>().ToList())
             {
-                Deliver(nameof(sink.ExperimentUpdated), () => sink.ExperimentUpdated(this, reason));
+                Host.Deliver(nameof(sink.ExperimentUpdated), () => sink.ExperimentUpdated(this, reason));
             }
         }
 
@@ -226,7 +226,7 @@ namespace HostStandIn
         {
             foreach (IDSProjectManagerEvents2 sink in this.EventSinks.Values.OfType<IDSProjectManagerEvents2>().ToList())
             {
-                Deliver(nameof(sink.ProjectActionFinished), () => sink.ProjectActionFinished(this, reason, turn));
+                Host.Deliver(nameof(sink.ProjectActionFinished), () => sink.ProjectActionFinished(this, reason, turn));
             }
         }
 
@@ -241,22 +241,7 @@ namespace HostStandIn
             int contentType = (int)(ExperimentContentType)Enum.Parse(typeof(ExperimentContentType), contentName);
             foreach (MDLD.IDSExperimentConfigurationEvents observer in this.Components.Values.OfType<MDLD.IDSExperimentConfigurationEvents>().ToList())
             {
-                Deliver(nameof(observer.ActiveContentChanged), () => observer.ActiveContentChanged(contentType));
-            }
-        }
-
-        /// <summary>
-        /// Calls a component; a failing component is logged and the host goes on.
-        /// </summary>
-        private static void Deliver(string eventName, Action deliver)
-        {
-            try
-            {
-                deliver();
-            }
-            catch (Exception ex)
-            {
-                Console.WriteLine($"{eventName} failed: {ex.GetType().Name}: {ex.Message}");
+                Host.Deliver(nameof(observer.ActiveContentChanged), () => observer.ActiveContentChanged(contentType));
             }
         }
     }
