@@ -137,6 +137,11 @@ namespace torneTec.Common.FrameComponent
 
         IKeyboardContext KeyboardContext { get; }
 
+        /// <summary>
+        /// The content the frame shows in the document window.
+        /// </summary>
+        object WindowContent { get; }
+
         bool ReadDocumentFile(string fileName);
 
         bool SaveChanges(SaveBehavior saveBehavior);

@@ -37,6 +37,11 @@ namespace HostStandIn
         /// </summary>
         public bool IsDestroyed { get; private set; }
 
+        /// <summary>
+        /// The content of the window, taken from it when the window was created or opened.
+        /// </summary>
+        public object WindowContent { get; set; }
+
         public IWorkbookTab WorkbookTab => this;
 
         public string Tooltip { get; set; }

@@ -54,6 +54,8 @@ namespace torneTec.ModelDesk.RoadGenerator
             get { return m_Commands; }
         }
 
+        public object WindowContent => this.Child;
+
         public IKeyboardContext KeyboardContext
         {
             // No keyboard context is supplied to the frame.
