@@ -63,7 +63,7 @@ namespace HostStandIn
         public IDocumentWindow NewDocument(string templateFileName)
         {
             IDocumentWindow window = this.CreateDocumentWindow();
-            var site = new DocumentWindowSite(this.frameSite) { Caption = this.UnsavedDocumentTitle, WindowContent = window.WindowContent };
+            var site = new DocumentWindowSite(this.frameSite, window) { Caption = this.UnsavedDocumentTitle };
             window.SetSite(site);
             site.Activate();
             return window;
@@ -76,7 +76,7 @@ namespace HostStandIn
         public IDocumentWindow OpenDocument(string fileName, bool readOnly, object options)
         {
             IDocumentWindow window = this.CreateDocumentWindow();
-            var site = new DocumentWindowSite(this.frameSite) { WindowContent = window.WindowContent };
+            var site = new DocumentWindowSite(this.frameSite, window);
             window.SetSite(site);
             if (!window.ReadDocumentFile(fileName))
             {

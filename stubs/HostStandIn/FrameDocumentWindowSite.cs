@@ -10,10 +10,12 @@ namespace HostStandIn
     public class DocumentWindowSite : IDocumentWindowSite, IPredefinedFrameCommands, IWorkbookTab
     {
         private readonly FrameSite frameSite;
+        private readonly IDocumentWindow window;
 
-        public DocumentWindowSite(FrameSite frameSite)
+        public DocumentWindowSite(FrameSite frameSite, IDocumentWindow window)
         {
             this.frameSite = frameSite;
+            this.window = window;
             this.DocumentSave = frameSite.GetCommand("Frame.Command.DocumentSave");
             this.DocumentSaveAs = frameSite.GetCommand("Frame.Command.DocumentSaveAs");
             this.DocumentClose = frameSite.GetCommand("Frame.Command.DocumentClose");
@@ -38,9 +40,9 @@ namespace HostStandIn
         public bool IsDestroyed { get; private set; }
 
         /// <summary>
-        /// The content of the window, taken from it when the window was created or opened.
+        /// The content the frame shows in the window, as the window gives it.
         /// </summary>
-        public object WindowContent { get; set; }
+        public object WindowContent => this.window.WindowContent;
 
         public IWorkbookTab WorkbookTab => this;
 
