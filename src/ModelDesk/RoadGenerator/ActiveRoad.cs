@@ -154,10 +154,8 @@ namespace torneTec.ModelDesk.RoadGenerator
                 }
                 // A fresh network is deserialized from disk on every access to Model, so each
                 // caller owns and must dispose its own instance.
-                RoadNetwork roadNetwork = Model;
-                bool result = DownloadHelper.Download(roadNetwork, AbsolutePath);
-                roadNetwork.Dispose();
-                return result;
+                using RoadNetwork roadNetwork = Model;
+                return DownloadHelper.Download(roadNetwork, AbsolutePath);
             }
             return false;
         }
@@ -213,7 +211,7 @@ namespace torneTec.ModelDesk.RoadGenerator
             bool result = false;
             if (IsAvailable)
             {
-                SaveFileDialog dialog = new()
+                using SaveFileDialog dialog = new()
                 {
                     AddExtension = true,
                     FileName = Path.GetFileNameWithoutExtension(FileName),
@@ -226,11 +224,8 @@ namespace torneTec.ModelDesk.RoadGenerator
                     string path = dialog.FileName;
                     try
                     {
-                        // If WriteMATFile throws, the model is not disposed, because Dispose is
-                        // not in a finally block.
-                        RoadNetwork model = Model;
+                        using RoadNetwork model = Model;
                         model.WriteMATFile(path);
-                        model.Dispose();
                         RoadGeneratorMessageManagerAdapter.Instance.Submit(new MAIN_GENERATE_INI_SUCCESS(path));
                         result = true;
                     }

@@ -177,7 +177,6 @@ namespace torneTec.ModelDesk.RoadGenerator
         /// <returns>If road is successfully opened</returns>
         internal bool OpenActiveRoad()
         {
-            // Always returns false, whatever OpenRoadDocument returns.
             bool result = false;
 
             string roadFile = ProjectExperimentAdapter.GetActiveItem(ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces.ExperimentContentType.Road);
@@ -185,7 +184,7 @@ namespace torneTec.ModelDesk.RoadGenerator
             // An empty string means no active road, and nothing is opened.
             if (roadFile.Length > 0)
             {
-                this.OpenRoadDocument(roadFile);
+                result = this.OpenRoadDocument(roadFile);
             }
 
             return result;
@@ -557,6 +556,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                     // Runs even when the dialog is cancelled, so the support session is always
                     // ended after an Import command.
                     ProjectDataSupportImpl.EndSupport();
+                    openFileDialog.Dispose();
                     break;
             }
         }

@@ -305,8 +305,8 @@ namespace torneTec.ModelDesk.RoadGenerator
             // Ensure the road file extension
             string? extension = Path.GetExtension(filePath);
             // The extension is appended rather than replaced, so "a.txt" becomes "a.txt" followed
-            // by the road extension.
-            if (string.IsNullOrEmpty(extension) || extension != Resources.Document_Road_FileExtension)
+            // by the road extension; its letter case does not matter.
+            if (string.IsNullOrEmpty(extension) || !string.Equals(extension, Resources.Document_Road_FileExtension, StringComparison.OrdinalIgnoreCase))
             {
                 filePath += Resources.Document_Road_FileExtension;
             }

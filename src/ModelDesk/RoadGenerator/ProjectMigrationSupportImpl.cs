@@ -99,8 +99,9 @@ namespace torneTec.ModelDesk.RoadGenerator
                     catch
                     {
                         // A failed copy or delete stops the whole migration; the remaining objects
-                        // are not converted.
+                        // are not converted, and the temp file is removed.
                         WriteToLogfile(Info.LogFilePath, string.Format(Properties.Resources.Project_Migration_Fail, baseObjName, Info.VersionStep.TargetVersion.VersionString));
+                        try { System.IO.File.Delete(tempFilePath); } catch { }
                         return false;
                     }
                     WriteToLogfile(Info.LogFilePath, string.Format(Properties.Resources.Project_Migration_Info, baseObjName, Info.VersionStep.TargetVersion.VersionString));

@@ -234,7 +234,7 @@ namespace torneTec.ModelDesk.RoadGenerator
             {
                // The finally block guarantees the window is destroyed and the road data released
                // even if disposing the view throws.
-               windowSite.DestroyWindow();
+               windowSite?.DestroyWindow();
                if (RoadData != null)
                {
                   // Unhooking before Dispose keeps later property changes from calling back into a
@@ -267,11 +267,13 @@ namespace torneTec.ModelDesk.RoadGenerator
             this.Close(force: true);
          }
 
-         // windowSite is dereferenced without a null check, so Dispose expects SetSite to have run
-         // first.
-         windowSite.Activated -= WindowSite_Activated;
-         windowSite.DeactivatingDocument -= WindowSite_DeactivatingDocument;
-         windowSite.HelpRequested -= WindowSiteOnHelpRequested;
+         // A document shown without a site has no site events to remove.
+         if (windowSite != null)
+         {
+            windowSite.Activated -= WindowSite_Activated;
+            windowSite.DeactivatingDocument -= WindowSite_DeactivatingDocument;
+            windowSite.HelpRequested -= WindowSiteOnHelpRequested;
+         }
 
          base.Dispose(disposing);
       }
@@ -787,7 +789,10 @@ namespace torneTec.ModelDesk.RoadGenerator
       {
           // Reflects the data's own flag instead of setting true, so edits that bring the data
           // back to unmodified clear the marker.
-          windowSite.IsModified = RoadData.IsModified;
+          if (windowSite != null)
+          {
+             windowSite.IsModified = RoadData.IsModified;
+          }
       }
 
 

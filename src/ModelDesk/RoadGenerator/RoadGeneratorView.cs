@@ -17,6 +17,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         int m_ParentWindowHandle = 0;
         RoadGeneratorDocumentMini m_RoadView = null;
         Road m_RoadModel = null;
+        HwndSource m_HwndSource = null;
 
         #endregion
 
@@ -51,7 +52,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                         m_RoadView = new RoadGeneratorDocumentMini(m_RoadModel);
                     }
 
-                    HwndSource hwndSource = new HwndSource(
+                    m_HwndSource = new HwndSource(
                         new HwndSourceParameters()
                         {
                             ParentWindow = new IntPtr(m_ParentWindowHandle),
@@ -61,18 +62,17 @@ namespace torneTec.ModelDesk.RoadGenerator
                             PositionY = 0,
                             WindowStyle = 0x40000000 | 0x10000000  //WS_CHILD | WS_VISIBLE
                         });
-                    hwndSource.RootVisual = m_RoadView;
+                    m_HwndSource.RootVisual = m_RoadView;
                     // The window then follows the size of the preview instead of the width and
                     // height passed in.
-                    hwndSource.SizeToContent = SizeToContent.WidthAndHeight;
+                    m_HwndSource.SizeToContent = SizeToContent.WidthAndHeight;
                 }
                 catch
                 {
-
+                    // A view that no window hosts is released, so the call reports false.
+                    Dispose();
                 }
             }
-            // An exception after the view was built still returns true, because success is judged
-            // only by whether the view exists.
             return (null != m_RoadView);
         }
 
@@ -143,6 +143,11 @@ namespace torneTec.ModelDesk.RoadGenerator
         /// </summary>
         public void Dispose()
         {
+            if (null != m_HwndSource)
+            {
+                m_HwndSource.Dispose();
+            }
+            m_HwndSource = null;
             if (null != m_RoadView)
             {
                 m_RoadView.Dispose();
