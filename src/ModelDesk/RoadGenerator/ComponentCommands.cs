@@ -174,7 +174,7 @@ namespace torneTec.ModelDesk.RoadGenerator
 
             // This identifier belongs to the project manager, not this component, so it is stored
             // under its full string. Callers must look it up by that exact string.
-            var PROJECTMANAGER_EXPORTSCENARIODATA = "ProjectManager.Command.ExportScenarioData";
+            var PROJECTMANAGER_EXPORTSCENARIODATA = ComponentCommandIDs.ExportScenarioData;
 
             frameCmd = site.GetCommand(PROJECTMANAGER_EXPORTSCENARIODATA);
 

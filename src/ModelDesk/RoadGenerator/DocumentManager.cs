@@ -274,23 +274,23 @@ namespace torneTec.ModelDesk.RoadGenerator
                 // Commands must be defined before BindCommand looks them up by ID.
                 ComponentCommands.DefineCommands(site);
 
-                this.BindCommand(site, "RoadGenerator.Command.Activate");
-                this.BindCommand(site, "RoadGenerator.Command.Settings");
-                this.BindCommand(site, "RoadGenerator.Command.Download");
-                this.BindCommand(site, "RoadGenerator.Command.GenerateIni");
-                this.BindCommand(site, "RoadGenerator.Command.New");
-                this.BindCommand(site, "RoadGenerator.Command.OpenActive");
-                this.BindCommand(site, "RoadGenerator.Command.Properties");
-                this.BindCommand(site, "RoadGenerator.Command.RemoveLink");
-                this.BindCommand(site, "RoadGenerator.Command.Save");
-                this.BindCommand(site, "RoadGenerator.Command.SaveAs");
-                this.BindCommand(site, "RoadGenerator.Command.ResetLayout");
-                this.BindCommand(site, "RoadGenerator.Command.OpenFromPool");
-                this.BindCommand(site, "RoadGenerator.Command.ActivateOpenRoad");
-                this.BindCommand(site, "RoadGenerator.Command.Export");
-                this.BindCommand(site, "RoadGenerator.Command.Import");
-                this.BindCommand(site, "RoadGenerator.Command.Open");
-                this.BindCommand(site, "RoadGenerator.Command.ActivateSelected");
+                this.BindCommand(site, ComponentCommandIDs.Activate);
+                this.BindCommand(site, ComponentCommandIDs.RoadGeneratorSettings);
+                this.BindCommand(site, ComponentCommandIDs.Download);
+                this.BindCommand(site, ComponentCommandIDs.GenerateIni);
+                this.BindCommand(site, ComponentCommandIDs.New);
+                this.BindCommand(site, ComponentCommandIDs.OpenActive);
+                this.BindCommand(site, ComponentCommandIDs.Properties);
+                this.BindCommand(site, ComponentCommandIDs.RemoveLink);
+                this.BindCommand(site, ComponentCommandIDs.Save);
+                this.BindCommand(site, ComponentCommandIDs.SaveAs);
+                this.BindCommand(site, ComponentCommandIDs.ResetLayout);
+                this.BindCommand(site, ComponentCommandIDs.OpenFromPool);
+                this.BindCommand(site, ComponentCommandIDs.ActivateOpenRoad);
+                this.BindCommand(site, ComponentCommandIDs.Export);
+                this.BindCommand(site, ComponentCommandIDs.Import);
+                this.BindCommand(site, ComponentCommandIDs.Open);
+                this.BindCommand(site, ComponentCommandIDs.ActivateSelected);
             }
         }
 
@@ -318,75 +318,75 @@ namespace torneTec.ModelDesk.RoadGenerator
             {
                 switch (entry.Key)
                 {
-                    case "RoadGenerator.Command.Settings":
+                    case ComponentCommandIDs.RoadGeneratorSettings:
                         entry.Value.Enabled = true;
                         break;
 
-                    case "RoadGenerator.Command.Activate":
+                    case ComponentCommandIDs.Activate:
                         entry.Value.Enabled = ProjectExperimentAdapter.ActiveExperiment != null;
                         break;
 
-                    case "RoadGenerator.Command.Download":
+                    case ComponentCommandIDs.Download:
                         // Download, GenerateIni, OpenActive, Export and RemoveLink depend on a
                         // project-level active road, not on an open window.
                         entry.Value.Enabled = ActiveRoad.IsAvailable;
                         break;
 
-                    case "RoadGenerator.Command.GenerateIni":
+                    case ComponentCommandIDs.GenerateIni:
                         entry.Value.Enabled = ActiveRoad.IsAvailable;
                         break;
 
-                    case "RoadGenerator.Command.New":
+                    case ComponentCommandIDs.New:
                         entry.Value.Enabled = ProjectExperimentAdapter.ActiveExperiment != null;                        
                         break;
 
-                    case "RoadGenerator.Command.OpenFromPool":
+                    case ComponentCommandIDs.OpenFromPool:
                         entry.Value.Enabled = ProjectExperimentAdapter.ActiveExperiment != null;
                         break;
 
-                    case "RoadGenerator.Command.OpenActive":
+                    case ComponentCommandIDs.OpenActive:
                         entry.Value.Enabled = ActiveRoad.IsAvailable;
                         break;
 
-                    case "RoadGenerator.Command.ActivateOpenRoad":
+                    case ComponentCommandIDs.ActivateOpenRoad:
                         // Save, SaveAs and ActivateOpenRoad need a document flagged active;
                         // Properties and ResetLayout need a focused one.
                         entry.Value.Enabled = this.ActiveRoadDocument != null;
                         break;
 
-                    case "RoadGenerator.Command.Export":
+                    case ComponentCommandIDs.Export:
                         entry.Value.Enabled = ActiveRoad.IsAvailable;
                         break;
 
-                    case "RoadGenerator.Command.Import":
+                    case ComponentCommandIDs.Import:
                         entry.Value.Enabled = ProjectExperimentAdapter.ActiveExperiment != null;
                         break;
 
-                    case "RoadGenerator.Command.Open":
+                    case ComponentCommandIDs.Open:
                         entry.Value.Enabled = ProjectExperimentAdapter.ActiveExperiment != null;
                         break;
 
-                    case "RoadGenerator.Command.Properties":
+                    case ComponentCommandIDs.Properties:
                         entry.Value.Enabled = this.IsRoadOpen;
                         break;
 
-                    case "RoadGenerator.Command.Save":
+                    case ComponentCommandIDs.Save:
                         entry.Value.Enabled = this.ActiveRoadDocument != null;
                         break;
 
-                    case "RoadGenerator.Command.SaveAs":
+                    case ComponentCommandIDs.SaveAs:
                         entry.Value.Enabled = this.ActiveRoadDocument != null;
                         break;
 
-                    case "RoadGenerator.Command.ResetLayout":
+                    case ComponentCommandIDs.ResetLayout:
                         entry.Value.Enabled = this.IsRoadOpen;
                         break;
 
-                    case "RoadGenerator.Command.ActivateSelected":
+                    case ComponentCommandIDs.ActivateSelected:
                         entry.Value.Enabled = ProjectExperimentAdapter.ActiveExperiment != null;
                         break;
 
-                    case "RoadGenerator.Command.RemoveLink":
+                    case ComponentCommandIDs.RemoveLink:
                         entry.Value.Enabled = ActiveRoad.IsAvailable;
                         break;
                 }
@@ -401,11 +401,11 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             switch (commandID)
             {
-                case "RoadGenerator.Command.New":
+                case ComponentCommandIDs.New:
                     this.CreateNewRoadDocument();
                     break;
 
-                case "RoadGenerator.Command.OpenFromPool":
+                case ComponentCommandIDs.OpenFromPool:
                     string fileName = RestrictedFileDialog.OpenFileDialog(
                         ProjectPoolAdapter.GetStoragePath(Resources.ComponentName, null),
                         Resources.Document_Road_FileFilter,
@@ -417,17 +417,17 @@ namespace torneTec.ModelDesk.RoadGenerator
                     }
                     break;
 
-                case "RoadGenerator.Command.OpenActive":
+                case ComponentCommandIDs.OpenActive:
                     this.OpenActiveRoad();
                     break;
 
-                case "RoadGenerator.Command.Download":
+                case ComponentCommandIDs.Download:
                     // OpenRoad may be null here, since the command is enabled by
                     // ActiveRoad.IsAvailable alone.
                     ActiveRoad.Download(this.OpenRoad);
                     break;
 
-                case "RoadGenerator.Command.GenerateIni":
+                case ComponentCommandIDs.GenerateIni:
                     // If a road is locally open, generate INI file from the road document
                     if (this.IsRoadOpen)
                     {
@@ -440,11 +440,11 @@ namespace torneTec.ModelDesk.RoadGenerator
                     }   
                     break;
 
-                case "RoadGenerator.Command.RemoveLink":
+                case ComponentCommandIDs.RemoveLink:
                     ProjectExperimentAdapter.RemoveRoadLink();
                     break;
 
-                case "RoadGenerator.Command.Activate":
+                case ComponentCommandIDs.Activate:
                     // The automation wrapper is reset only if activation succeeded and the focused
                     // road is not the newly active file, e.g. focused "a.rd" while "b.rd" becomes
                     // active.
@@ -454,11 +454,11 @@ namespace torneTec.ModelDesk.RoadGenerator
                     }
                     break;
 
-                case "RoadGenerator.Command.Save":
+                case ComponentCommandIDs.Save:
                     this.ActiveRoadDocument?.SaveChanges(SaveBehavior.SaveAlways);
                     break;
 
-                case "RoadGenerator.Command.Properties":
+                case ComponentCommandIDs.Properties:
                     if (this.IsRoadOpen)
                     {
                         EmptyUserControl control = this.OpenRoad.WindowContent as EmptyUserControl;
@@ -470,11 +470,11 @@ namespace torneTec.ModelDesk.RoadGenerator
                     }
                     break;
 
-                case "RoadGenerator.Command.Settings":
+                case ComponentCommandIDs.RoadGeneratorSettings:
                     DialogViewer.ShowSettingsDialog();
                     break;
 
-                case "RoadGenerator.Command.ResetLayout":
+                case ComponentCommandIDs.ResetLayout:
                     if (this.IsRoadOpen)
                     {
                         EmptyUserControl control = this.OpenRoad.WindowContent as EmptyUserControl;
@@ -485,14 +485,14 @@ namespace torneTec.ModelDesk.RoadGenerator
                         }
                     }
                     break;
-                case "RoadGenerator.Command.SaveAs":
+                case ComponentCommandIDs.SaveAs:
                     this.ActiveRoadDocument?.SaveFileAs();
                     break;
-                case "RoadGenerator.Command.ActivateOpenRoad":
+                case ComponentCommandIDs.ActivateOpenRoad:
                     this.ActiveRoadDocument?.Activate();
                     break;
 
-                case "RoadGenerator.Command.Export":
+                case ComponentCommandIDs.Export:
                     string activeRoadPath = ProjectExperimentAdapter.GetActiveItem(ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces.ExperimentContentType.Road);
                     // The warning is informational only; the export of the file on disk runs even
                     // when the open copy has unsaved changes.
@@ -504,14 +504,14 @@ namespace torneTec.ModelDesk.RoadGenerator
                     phAdapter.ExportFile(activeRoadPath);
                     break;
 
-                case "RoadGenerator.Command.Open":
+                case ComponentCommandIDs.Open:
                     if (!string.IsNullOrEmpty(ProjectExperimentAdapter.SelectedFile))
                     {
                         this.OpenRoadDocument(ProjectExperimentAdapter.SelectedFile);
                     }
                     break;
 
-                case "RoadGenerator.Command.ActivateSelected":
+                case ComponentCommandIDs.ActivateSelected:
                     if (!string.IsNullOrEmpty(ProjectExperimentAdapter.SelectedFile))
                     {
                         if (ProjectExperimentAdapter.ActivateRoad(ProjectExperimentAdapter.SelectedFile) == true)
@@ -521,7 +521,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                     }
                     break;
 
-                case "RoadGenerator.Command.Import":
+                case ComponentCommandIDs.Import:
                     OpenFileDialog openFileDialog = new OpenFileDialog();
                     openFileDialog.Filter = "All road formats (*.rd,*.xodr,*.mat)|*.rd;*.xodr;*.mat|Road file (*.rd)|*.rd|OpenDRIVE file (*.xodr)|*.xodr|MATLAB file (*.mat)|*.mat";
                     openFileDialog.Multiselect = true;

@@ -119,16 +119,16 @@ namespace torneTec.ModelDesk.RoadGenerator
                     case MdldProjectItemType.Simulator_Miscellaneous:
                         // Order here is the order of the menu; OpenActive is the default command
                         // for this item.
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.New", false);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.OpenActive", true);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.OpenFromPool", false);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.Activate", false);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.Download", false);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.RemoveLink", false);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.Save", false);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.SaveAs", false);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.GenerateIni", false);
-                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.Import", false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.New, false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.OpenActive, true);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.OpenFromPool, false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.Activate, false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.Download, false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.RemoveLink, false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.Save, false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.SaveAs, false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.GenerateIni, false);
+                        AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.Import, false);
                         break;
 
                     // road files in the pool or its subfolders
@@ -137,8 +137,8 @@ namespace torneTec.ModelDesk.RoadGenerator
                         // are treated as plain pool files.
                         if ((item3.Flags & 32) == 32)
                         {
-                            AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.OpenActive", true);
-                            AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.Export", false);
+                            AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.OpenActive, true);
+                            AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.Export, false);
                         }
                         else
                         {
@@ -146,8 +146,8 @@ namespace torneTec.ModelDesk.RoadGenerator
                             // so a later Open or ActivateSelected acts on this item.
                             var path = item3.StoragePath + System.IO.Path.DirectorySeparatorChar + item3.Name;
                             ProjectExperimentAdapter.SelectedFile = path;
-                            AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.Open", true);
-                            AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, "RoadGenerator.Command.ActivateSelected", false);
+                            AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.Open, true);
+                            AddComponentCommand(ref outCommands, ref outIds, ref outKeys, ref outDefaultCommand, ComponentCommandIDs.ActivateSelected, false);
                         }
                         break;
                 }
