@@ -35,12 +35,12 @@ namespace torneTec.ModelDesk.RoadGenerator
                     RoadGeneratorMessageManagerAdapter.Instance.OpenMessageGroup(new MAIN_DOWNLOAD_STARTING());
                     // The MAT file is written next to the road file, with the same base name and
                     // the MAT extension, and it is not deleted afterwards.
-                    string tempMat = Path.ChangeExtension(absolutePath, Resources.Document_Matfile_FileExtension);
-                    List<MLArray?> matList = roadNetwork.WriteMATFile(tempMat);
+                    string matFilePath = Path.ChangeExtension(absolutePath, Resources.Document_Matfile_FileExtension);
+                    List<MLArray?> matList = roadNetwork.WriteMATFile(matFilePath);
 
                     // Exactly three arrays (road, discrete objects and lanes) are required; any
                     // other count skips the download and reports failure.
-                    if (File.Exists(tempMat) && matList?.Count == 3)
+                    if (File.Exists(matFilePath) && matList?.Count == 3)
                     {
                         // Check if there is a valid route.
                         if (!roadNetwork.HasValidRoute)
@@ -60,13 +60,13 @@ namespace torneTec.ModelDesk.RoadGenerator
                             {
                                 switch (item?.Name)
                                 {
-                                    case "RoadVector":
+                                    case RoadGeneratorConstants.MATFileVariableName:
                                         mlArray[0] = item;
                                         break;
-                                    case "DiscreteObjectsVector":
+                                    case RoadGeneratorConstants.ObjectsVectorMATFileVariableName:
                                         mlArray[1] = item;
                                         break;
-                                    case "LaneVector":
+                                    case RoadGeneratorConstants.OSIMatFileVariableName:
                                         mlArray[2] = item;
                                         break;
                                 }
@@ -74,9 +74,9 @@ namespace torneTec.ModelDesk.RoadGenerator
 
                             // Relies on WriteMATFile returning road, discrete objects and lanes in
                             // that order.
-                            AllocationParameter? roadParameter = GetAllocationParameter(matList[0], DownloadTypes.RoadVector, tempMat);
-                            AllocationParameter? discreteObjectsParameter = GetAllocationParameter(matList[1], DownloadTypes.DiscreteObjectsVector, tempMat);
-                            AllocationParameter? laneParameter = GetAllocationParameter(matList[2], DownloadTypes.OSILaneVector, tempMat);
+                            AllocationParameter? roadParameter = GetAllocationParameter(matList[0], DownloadTypes.RoadVector, matFilePath);
+                            AllocationParameter? discreteObjectsParameter = GetAllocationParameter(matList[1], DownloadTypes.DiscreteObjectsVector, matFilePath);
+                            AllocationParameter? laneParameter = GetAllocationParameter(matList[2], DownloadTypes.OSILaneVector, matFilePath);
 
                             IDSParameterization parameterizationInterface = ComponentsCollectionAdapterExtensions.Instance.GetParametrizationInterface();
                             // The lane parameter is optional, but the road and discrete-object
@@ -220,9 +220,9 @@ namespace torneTec.ModelDesk.RoadGenerator
             // unlisted type maps to the road vector.
             return type switch
             {
-                DownloadTypes.DiscreteObjectsVector => "DiscreteObjectsVector",
-                DownloadTypes.OSILaneVector => "LaneVector",
-                _ => "RoadVector",
+                DownloadTypes.DiscreteObjectsVector => RoadGeneratorConstants.ObjectsVectorMATFileVariableName,
+                DownloadTypes.OSILaneVector => RoadGeneratorConstants.OSIMatFileVariableName,
+                _ => RoadGeneratorConstants.MATFileVariableName,
             };
         }
 
@@ -239,24 +239,24 @@ namespace torneTec.ModelDesk.RoadGenerator
             switch (type)
             {
                 case DownloadTypes.RoadVector:
-                    allocationParameter.AllocationParameterAddress = "Environment.ROAD.MDLDCom_Road_SfcnMEMAddress";
-                    allocationParameter.AllocatorStatusParameterAddress = "Environment.ROAD.MDLDCom_Road_SfcnStatus";
-                    allocationParameter.HostStatusParameterAddress = "Environment.ROAD.MDLDCom_Road_HostStatus";
-                    allocationParameter.SizeInputParameterAddress = "Environment.ROAD.MDLDCom_Road_HostMEMSize";
+                    allocationParameter.AllocationParameterAddress = RoadGeneratorConstants.RoadParameterAddress;
+                    allocationParameter.AllocatorStatusParameterAddress = RoadGeneratorConstants.AllocatorStatusParameterAddress;
+                    allocationParameter.HostStatusParameterAddress = RoadGeneratorConstants.HostStatusParameterAddress;
+                    allocationParameter.SizeInputParameterAddress = RoadGeneratorConstants.SizeInputParameterAddress;
                     break;
                 case DownloadTypes.OSILaneVector:
-                    allocationParameter.AllocationParameterAddress = "Environment.LANE_NETWORK.MDLDCom_LaneNetwork_SfcnMEMAddress";
-                    allocationParameter.AllocatorStatusParameterAddress = "Environment.LANE_NETWORK.MDLDCom_Lane_Network_SfcnStatus";
-                    allocationParameter.HostStatusParameterAddress = "Environment.LANE_NETWORK.MDLDCom_LaneNetwork_HostStatus";
-                    allocationParameter.SizeInputParameterAddress = "Environment.LANE_NETWORK.MDLDCom_LaneNetwork_HostMEMSize";
+                    allocationParameter.AllocationParameterAddress = RoadGeneratorConstants.OSILaneVectorParameterAddress;
+                    allocationParameter.AllocatorStatusParameterAddress = RoadGeneratorConstants.OSILaneVectorAllocatorStatusParameterAddress;
+                    allocationParameter.HostStatusParameterAddress = RoadGeneratorConstants.OSILaneVectorHostStatusParameterAddress;
+                    allocationParameter.SizeInputParameterAddress = RoadGeneratorConstants.OSILaneVectorSizeInputParameterAddress;
                     break;
                 // Any type other than road or lane, including discrete objects, gets the
                 // discrete-object addresses.
                 default: // DInO content
-                    allocationParameter.AllocationParameterAddress = "Environment.DISCRETE_OBJECTS.MDLDCom_DiscreteObjects_SfcnMEMAddress";
-                    allocationParameter.AllocatorStatusParameterAddress = "Environment.DISCRETE_OBJECTS.MDLDCom_DiscreteObjects_SfcnStatus";
-                    allocationParameter.HostStatusParameterAddress = "Environment.DISCRETE_OBJECTS.MDLDCom_DiscreteObjects_HostStatus";
-                    allocationParameter.SizeInputParameterAddress = "Environment.DISCRETE_OBJECTS.MDLDCom_DiscreteObjects_HostMEMSize";
+                    allocationParameter.AllocationParameterAddress = RoadGeneratorConstants.ObjectsVectorParameterAddress;
+                    allocationParameter.AllocatorStatusParameterAddress = RoadGeneratorConstants.ObjectsVectorAllocatorStatusParameterAddress;
+                    allocationParameter.HostStatusParameterAddress = RoadGeneratorConstants.ObjectsVectorHostStatusParameterAddress;
+                    allocationParameter.SizeInputParameterAddress = RoadGeneratorConstants.ObjectsVectorSizeInputParameterAddress;
                     break;
             }
         }
