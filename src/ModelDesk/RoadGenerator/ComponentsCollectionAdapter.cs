@@ -16,13 +16,13 @@ namespace torneTec.ModelDesk.RoadGenerator
     {
         #region public
         internal static ComponentsCollectionAdapter Instance { get; } = new ComponentsCollectionAdapter();
-        internal T GetInterface<T>() where T : class => GetFrameInterface<T>() as T;
+        internal T GetInterface<T>() where T : class => GetFrameInterface<T>();
 
         internal IDSProjectManager ProjectManager
         {
             get
             {
-                return GetFrameInterface<IDSProjectManager>() as IDSProjectManager;
+                return GetFrameInterface<IDSProjectManager>();
             }
         }
 
@@ -30,7 +30,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             get
             {
-                return GetFrameInterface<IDSProjectDataSupply>() as IDSProjectDataSupply;
+                return GetFrameInterface<IDSProjectDataSupply>();
             }
         }
 
@@ -38,7 +38,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             get
             {
-                return GetFrameInterface<IDSExperimentConfiguration>() as IDSExperimentConfiguration;
+                return GetFrameInterface<IDSExperimentConfiguration>();
             }
         }
 
@@ -46,7 +46,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             get
             {
-                return GetFrameInterface<IDSExperimentModification>() as IDSExperimentModification;
+                return GetFrameInterface<IDSExperimentModification>();
             }
         }
 
@@ -70,7 +70,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             get
             {
-                return GetFrameInterface<IDSExperimentContentSupport>() as IDSExperimentContentSupport;
+                return GetFrameInterface<IDSExperimentContentSupport>();
             }
         }
 
@@ -81,7 +81,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         internal static IDSParameterization GetParametrizationInterface()
         {
             IDSParameterization paremeterization = null;
-            _MDLDParameterization mdldParameterization = GetFrameInterface<_MDLDParameterization>() as _MDLDParameterization;
+            _MDLDParameterization mdldParameterization = GetFrameInterface<_MDLDParameterization>();
             if (null != mdldParameterization)
             {
                 paremeterization = mdldParameterization.Parameterization as IDSParameterization;
@@ -96,16 +96,16 @@ namespace torneTec.ModelDesk.RoadGenerator
         /// Returns the first component in the list that implements T, so the order of the list
         /// decides which one wins if several match.
         /// </summary>
-        private static object GetFrameInterface<T>() where T : class
+        private static T GetFrameInterface<T>() where T : class
         {
             _Application applInternal = ServiceProviderAdapter._Application;
             if (null != applInternal)
             {
                 foreach (object item in applInternal.Components)
                 {
-                    if (item as T != null)
+                    if (item is T frameInterface)
                     {
-                        return (item as T);
+                        return frameInterface;
                     }
                 }
             }

@@ -47,8 +47,8 @@ namespace torneTec.ModelDesk.RoadGenerator
 			{
 				// An empty path reaches this constructor and is turned into a null result by the
 				// catch blocks below.
-				IPlainContent plainContent = new PlainContentImpl(filePath);
-				((INotifyPropertyChanged)plainContent).PropertyChanged += PlainContentOnPropertyChanged;
+				PlainContentImpl plainContent = new PlainContentImpl(filePath);
+				plainContent.PropertyChanged += PlainContentOnPropertyChanged;
 
 				// Add throws on a duplicate key; the lookup above only guards against this while
 				// the same name is used.

@@ -130,7 +130,7 @@ namespace torneTec.ModelDesk.RoadGenerator
 							// No is the default answer, so a dismissed dialog keeps the existing
 							// file.
 							var result = RoadGeneratorMessageManagerAdapter.Instance.Submit(new MAIN_IMPORT_OVERWRITE(targetFile.Name), DialogResultCode.No, null);
-							switch ((DialogResultCode)result)
+							switch (result)
 							{
 								case DialogResultCode.Cancel: // Cancel, overwrite none
 									copyToProject = false;
@@ -206,7 +206,7 @@ namespace torneTec.ModelDesk.RoadGenerator
 						// converts the file.
 						var result = RoadGeneratorMessageManagerAdapter.Instance.Submit(new MAIN_CONVERT_QUESTION(sourceFile.Name), DialogResultCode.Yes, null);
 
-						switch ((DialogResultCode)result)
+						switch (result)
 						{
 							case DialogResultCode.Cancel: // Cancel, convert none
 								convertFile = false;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using torneTec.ModelDesk.BaseLibraries.PluginHost;
 using torneTec.ModelDesk.ProjectAccessInterfaces.Interfaces;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.Core.Utils.Interfaces;
 using torneTec.ScenarioManagement.ScenarioAccess.Data.Road;
@@ -206,12 +205,12 @@ namespace torneTec.ModelDesk.RoadGenerator
                 string fileName = filePath;
 
 
-                ((PluginImportHostAdapter)this.PluginHostAdapter.ImportAdapter).CompleteMigration(fileName); // Migration done
+                this.PluginHostAdapter.ImportAdapter.CompleteMigration(fileName); // Migration done
 
                 CleanUp(filePath);
             }
 
-            ((PluginImportHostAdapter)this.PluginHostAdapter.ImportAdapter).PluginCompletionTasks.Clear();
+            this.PluginHostAdapter.ImportAdapter.PluginCompletionTasks.Clear();
         }
 
         public void EndMigrationStep()
