@@ -33,7 +33,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             get
             {
-                return new List<string>(ProjectPoolAdapter.GetAvailableObjects(Resources.ComponentName, ExperimentContentType.Documents)).ToArray();
+                return ProjectPoolAdapter.GetAvailableObjects(Resources.ComponentName, ExperimentContentType.Documents).ToArray();
             }
         }
 
@@ -51,10 +51,9 @@ namespace torneTec.ModelDesk.RoadGenerator
             // A source that exists in neither form is ignored silently.
             if (File.Exists(path))
             {
-                DocumentManager DocMan = DocumentManager;
                 // The document manager is optional; when unset only the road network
                 // deserialization runs.
-                DocMan?.OpenRoadDocument(path);
+                DocumentManager?.OpenRoadDocument(path);
 
                 RoadNetwork.DeSerializeRoadNetwork(path);
             }

@@ -45,8 +45,7 @@ namespace torneTec.ModelDesk.RoadGenerator
 
         internal DocumentManager(CreateUserInterfaceEventArgs eventArgs)
         {
-            IDocumentType dt = eventArgs.CreateDocumentType(DocumentManager.documentTypeID);
-            this.InitializeDocumentType(dt);
+            this.InitializeDocumentType(eventArgs.CreateDocumentType(DocumentManager.documentTypeID));
         }
 
         internal static ProjectDataSupportImpl ProjectDataSupportImpl
@@ -500,8 +499,7 @@ namespace torneTec.ModelDesk.RoadGenerator
                     {
                         RoadGeneratorMessageManagerAdapter.Instance.Submit(new MAIN_EXPORT_ACTIVE_ROAD_MODIFIED(ActiveRoad.FileName));
                     }
-                    PluginHostAdapter phAdapter = new PluginHostAdapter();
-                    phAdapter.ExportFile(activeRoadPath);
+                    new PluginHostAdapter().ExportFile(activeRoadPath);
                     break;
 
                 case ComponentCommandIDs.Open:
@@ -584,8 +582,7 @@ namespace torneTec.ModelDesk.RoadGenerator
             if (commandBinding != null)
             {
                 // Retrieve the command by its id and execute it
-                string commandId = commandBinding.CommandID;
-                this.ExecuteCommand(commandId);
+                this.ExecuteCommand(commandBinding.CommandID);
             }
         }
 
@@ -593,8 +590,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             // Recomputes every command's state on each query, then reports the one asked for.
             this.UpdateCommandStates();
-            string commandId = e.CommandID;
-            IFrameCommandImpl command = (IFrameCommandImpl)ComponentCommands.GetCommand(commandId);
+            IFrameCommandImpl command = (IFrameCommandImpl)ComponentCommands.GetCommand(e.CommandID);
             if (command != null)
             {
                 e.IsEnabled = command.Enabled;

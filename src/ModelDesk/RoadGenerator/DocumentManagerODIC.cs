@@ -25,8 +25,7 @@ namespace torneTec.ModelDesk.RoadGenerator
 
         internal DocumentManagerODIC(CreateUserInterfaceEventArgs eventArgs)
         {
-            IDocumentType documentType = eventArgs.CreateDocumentType(DocumentManagerODIC.DocumentTypeID);
-            this.InitializeDocumentType(documentType);
+            this.InitializeDocumentType(eventArgs.CreateDocumentType(DocumentManagerODIC.DocumentTypeID));
         }
 
         private void InitializeDocumentType(IDocumentType type)

@@ -266,9 +266,7 @@ namespace torneTec.ModelDesk.RoadGenerator
 			{
 				// The new road network starts empty; its name is replaced with the file name when
 				// it is saved.
-				string simpleAutomationData = string.Empty;
-				RoadNetwork simpleAutomationDataObject = new RoadNetwork() { Name = simpleAutomationData };
-				return SaveFileAsAutomation(simpleAutomationDataObject, name, overwriteExisting);
+				return SaveFileAsAutomation(new RoadNetwork() { Name = string.Empty }, name, overwriteExisting);
 			}
 			return false;
 		}

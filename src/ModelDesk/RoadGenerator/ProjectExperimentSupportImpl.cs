@@ -63,10 +63,9 @@ namespace torneTec.ModelDesk.RoadGenerator
             // Command gets value of e.g. a pool in navigator with corresponding
             // command id.
 
-            string tmpCommandID = commandID;
             // The navigator item is not passed on; only the command id decides what runs, and
             // nothing happens while no document manager is set.
-            this.DocumentManager?.ExecuteCommand(tmpCommandID);
+            this.DocumentManager?.ExecuteCommand(commandID);
         }
 
         public int InsertItem(IDSNavigatorItem Item, IDSNavigatorItem ParentItem, int Flags)

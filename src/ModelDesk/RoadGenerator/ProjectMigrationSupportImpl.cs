@@ -47,9 +47,7 @@ namespace torneTec.ModelDesk.RoadGenerator
 
         public ProjectMigrationInterfacesLib.IDsMigrationStepInfo GetStepInfo(ProjectMigrationInterfacesLib.IDsVersionStep VersionStep)
         {
-            var stepInfo = new ProjectMigrationSupportLib.MigrationStepInfo();
-
-            return stepInfo;
+            return new ProjectMigrationSupportLib.MigrationStepInfo();
         }
 
         public bool MigrateAll(ProjectMigrationInterfacesLib.IDsMigrationSupportInfo Info)
@@ -202,10 +200,8 @@ namespace torneTec.ModelDesk.RoadGenerator
             foreach (var objName in objNames)
             {
                 var filePath = storagePath + System.IO.Path.DirectorySeparatorChar + objName;
-                string fileName = filePath;
 
-
-                this.PluginHostAdapter.ImportAdapter.CompleteMigration(fileName); // Migration done
+                this.PluginHostAdapter.ImportAdapter.CompleteMigration(filePath); // Migration done
 
                 CleanUp(filePath);
             }
