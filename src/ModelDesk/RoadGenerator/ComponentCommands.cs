@@ -39,14 +39,14 @@ namespace torneTec.ModelDesk.RoadGenerator
             frameCmd.AddIcon(Resources.CreateNew);
             Commands.Add(CMD_NEW, new IFrameCommandImpl(frameCmd));
 
-            var CMD_FROM_POOL = $"{NameSpace}OpenActive";
-            frameCmd = site.GetCommand(CMD_FROM_POOL);
+            var CMD_OPEN_ACTIVE = $"{NameSpace}OpenActive";
+            frameCmd = site.GetCommand(CMD_OPEN_ACTIVE);
             frameCmd.Caption = Resources.Command_OpenActive_Caption;
             frameCmd.Tooltip = Resources.Command_OpenActive_Tooltip;
             frameCmd.Description = frameCmd.Tooltip;
             frameCmd.AddIcon(Resources.Open);
             frameCmd.AddIcon(Resources.Open_32);
-            Commands.Add(CMD_FROM_POOL, new IFrameCommandImpl(frameCmd));
+            Commands.Add(CMD_OPEN_ACTIVE, new IFrameCommandImpl(frameCmd));
 
             var CMD_SAVE = $"{NameSpace}Save";
             frameCmd = site.GetCommand(CMD_SAVE);
@@ -132,13 +132,13 @@ namespace torneTec.ModelDesk.RoadGenerator
             frameCmd.AddIcon(Resources.Open);
             Commands.Add(CMD_OPEN_FROM_POOL, new IFrameCommandImpl(frameCmd));
 
-            var CMD_ACTIVATE_OPEN_FROM_POOL = $"{NameSpace}ActivateOpenRoad";
-            frameCmd = site.GetCommand(CMD_ACTIVATE_OPEN_FROM_POOL);
+            var CMD_ACTIVATE_OPEN_ROAD = $"{NameSpace}ActivateOpenRoad";
+            frameCmd = site.GetCommand(CMD_ACTIVATE_OPEN_ROAD);
             frameCmd.Caption = Resources.Command_ActivateOpenDocument_Caption;
             frameCmd.Tooltip = Resources.Command_ActivateOpenDocument_Tooltip;
             frameCmd.Description = frameCmd.Tooltip;
             frameCmd.AddIcon(Resources.Activate);
-            Commands.Add(CMD_ACTIVATE_OPEN_FROM_POOL, new IFrameCommandImpl(frameCmd));
+            Commands.Add(CMD_ACTIVATE_OPEN_ROAD, new IFrameCommandImpl(frameCmd));
 
             var CMD_EXPORT = $"{NameSpace}Export";
             frameCmd = site.GetCommand(CMD_EXPORT);
@@ -156,13 +156,13 @@ namespace torneTec.ModelDesk.RoadGenerator
             frameCmd.AddIcon(Resources.Import);
             Commands.Add(CMD_IMPORT, new IFrameCommandImpl(frameCmd));
 
-            var CMD_OPENRDS = $"{NameSpace}Open";
-            frameCmd = site.GetCommand(CMD_OPENRDS);
+            var CMD_OPEN = $"{NameSpace}Open";
+            frameCmd = site.GetCommand(CMD_OPEN);
             frameCmd.Caption = Resources.Command_Open_Caption;
             frameCmd.Tooltip = Resources.Command_Open_Tooltip;
             frameCmd.Description = frameCmd.Tooltip;
             frameCmd.AddIcon(Resources.Open);
-            Commands.Add(CMD_OPENRDS, new IFrameCommandImpl(frameCmd));
+            Commands.Add(CMD_OPEN, new IFrameCommandImpl(frameCmd));
 
             var CMD_ACTIVATE_SELECTED = $"{NameSpace}ActivateSelected";
             frameCmd = site.GetCommand(CMD_ACTIVATE_SELECTED);

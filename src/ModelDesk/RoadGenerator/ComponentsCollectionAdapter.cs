@@ -80,13 +80,13 @@ namespace torneTec.ModelDesk.RoadGenerator
         /// </summary>
         internal static IDSParameterization GetParametrizationInterface()
         {
-            IDSParameterization paremeterization = null;
+            IDSParameterization parameterization = null;
             _MDLDParameterization mdldParameterization = GetFrameInterface<_MDLDParameterization>();
             if (null != mdldParameterization)
             {
-                paremeterization = mdldParameterization.Parameterization as IDSParameterization;
+                parameterization = mdldParameterization.Parameterization as IDSParameterization;
             }
-            return paremeterization;
+            return parameterization;
         }
         #endregion
 
@@ -98,10 +98,10 @@ namespace torneTec.ModelDesk.RoadGenerator
         /// </summary>
         private static T GetFrameInterface<T>() where T : class
         {
-            _Application applInternal = ServiceProviderAdapter._Application;
-            if (null != applInternal)
+            _Application application = ServiceProviderAdapter._Application;
+            if (null != application)
             {
-                foreach (object item in applInternal.Components)
+                foreach (object item in application.Components)
                 {
                     if (item is T frameInterface)
                     {

@@ -71,15 +71,15 @@ namespace torneTec.ModelDesk.RoadGenerator
         /// <value>The IDSParameterization interface or <c>null</c> if the interface could not be retrieved.</value>
         internal IDSParameterization GetParametrizationInterface()
         {
-            IDSParameterization Par = null;
-            _MDLDParameterization MdGenParam = ComponentsCollectionAdapter.Instance.GetInterface<_MDLDParameterization>();
+            IDSParameterization parameterization = null;
+            _MDLDParameterization mdldParameterization = ComponentsCollectionAdapter.Instance.GetInterface<_MDLDParameterization>();
 
             // When the parameterization component is absent, or its Parameterization is not an
             // IDSParameterization, the result stays null; callers must check for it.
-            if (MdGenParam != null)
-                Par = MdGenParam.Parameterization as IDSParameterization;
+            if (mdldParameterization != null)
+                parameterization = mdldParameterization.Parameterization as IDSParameterization;
 
-            return Par;
+            return parameterization;
         }
 
         /// <summary>

@@ -100,10 +100,10 @@ namespace torneTec.ModelDesk.RoadGenerator
         internal void CloseAllRoads(bool force)
         {
             // take a copy of all open roads
-            List<RoadDocument> cRoads = new List<RoadDocument>(this.openRoads);
+            List<RoadDocument> openRoadsCopy = new List<RoadDocument>(this.openRoads);
 
             // iterate the copy list and close every road
-            foreach (RoadDocument road in cRoads)
+            foreach (RoadDocument road in openRoadsCopy)
             {
                 road.Close(force);
             }
@@ -260,7 +260,7 @@ namespace torneTec.ModelDesk.RoadGenerator
         }
 
         #endregion
-        #region commadnhandling
+        #region command handling
 
         /// <summary>
         /// Binds defined commands to the frame component site.

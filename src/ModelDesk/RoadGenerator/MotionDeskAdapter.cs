@@ -111,12 +111,12 @@ namespace torneTec.ModelDesk.RoadGenerator
         private static bool IsMotionDeskRunning()
         {
             
-            String NameOfProceess = "motiondesk";
+            String processName = "motiondesk";
 
             Process[] runningProcesses = Process.GetProcesses();
             foreach (Process process in runningProcesses)
             {
-                if (process.ProcessName.ToLower() == NameOfProceess)
+                if (process.ProcessName.ToLower() == processName)
                 {
                     return true;
                 }

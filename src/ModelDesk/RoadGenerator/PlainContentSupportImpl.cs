@@ -74,15 +74,15 @@ namespace torneTec.ModelDesk.RoadGenerator
 
 		private void PlainContentOnPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			var spImpl = sender as PlainContentImpl;
+			var plainContent = sender as PlainContentImpl;
 			// Only a change to invalid removes the entry, so the next Load creates a fresh
 			// instance instead of returning a dead one.
-			if (spImpl != null && e.PropertyName == "IsValid" && !spImpl.IsValid)
+			if (plainContent != null && e.PropertyName == "IsValid" && !plainContent.IsValid)
 			{
 				// if we call Remove from the file system we drop this instance of IPlainContent to
 				// create a new instance
-				spImpl.PropertyChanged -= PlainContentOnPropertyChanged;
-				this.loadedRoads.Remove(spImpl.Name);
+				plainContent.PropertyChanged -= PlainContentOnPropertyChanged;
+				this.loadedRoads.Remove(plainContent.Name);
 			}
 		}
 

@@ -205,11 +205,11 @@ namespace torneTec.ModelDesk.RoadGenerator
         {
             get
             {
-                IDSProject experiment = ActiveProject;
+                IDSProject project = ActiveProject;
 
-                if (experiment != null)
+                if (project != null)
                 {
-                    return experiment.GetActiveExperiment();
+                    return project.GetActiveExperiment();
                 }
 
                 return null;

@@ -137,9 +137,9 @@ namespace torneTec.ModelDesk.RoadGenerator
             {
                 // Each message opens and appends to the log separately; logging errors are
                 // swallowed so they never stop the migration.
-                using (var make = new StreamWriter(Logfile, true, System.Text.Encoding.UTF8))       // appends a new line to the log file
+                using (var writer = new StreamWriter(Logfile, true, System.Text.Encoding.UTF8))       // appends a new line to the log file
                 {
-                    make.WriteLine(Message);
+                    writer.WriteLine(Message);
                 }
             }
             catch

@@ -57,25 +57,25 @@ namespace torneTec.ModelDesk.RoadGenerator
 
         public bool SaveActive()
         {
-            var tmpDoc = m_DocumentManager.GetActiveRoadDocument();
+            var roadDocument = m_DocumentManager.GetActiveRoadDocument();
             // Returns false when no road is active, and saves without showing an alert dialog.
-            return tmpDoc != null && tmpDoc.SaveChanges(SaveBehavior.SaveBehavior_DontShowAlertDialog);
+            return roadDocument != null && roadDocument.SaveChanges(SaveBehavior.SaveBehavior_DontShowAlertDialog);
         }
 
         public bool IsModified(string FilePath)
         {
             // Open documents are looked up by absolute path, so a relative path is resolved first.
             string absoluteFilePath = DownloadHelper.GetAbsolutePath(FilePath);
-            var tmpDoc = m_DocumentManager.GetOpenRoad(absoluteFilePath);
-            return tmpDoc != null && tmpDoc.Modified;
+            var roadDocument = m_DocumentManager.GetOpenRoad(absoluteFilePath);
+            return roadDocument != null && roadDocument.Modified;
         }
 
         public bool Save(string FilePath)
         {
             string absoluteFilePath = DownloadHelper.GetAbsolutePath(FilePath);
-            var tmpDoc = m_DocumentManager.GetOpenRoad(absoluteFilePath);
+            var roadDocument = m_DocumentManager.GetOpenRoad(absoluteFilePath);
             // A road that is not open has nothing to save, so this counts as success.
-            return tmpDoc == null || tmpDoc.SaveChanges(SaveBehavior.SaveBehavior_DontShowAlertDialog);
+            return roadDocument == null || roadDocument.SaveChanges(SaveBehavior.SaveBehavior_DontShowAlertDialog);
         }
 
         public object LoadRoad(string bstrFilePath) => m_DocumentManager?.AutomationWrapper;

@@ -607,14 +607,14 @@ namespace torneTec.ModelDesk.RoadGenerator
       /// <summary>
       /// Prompts whether road network should be saved.
       /// </summary>
-      private bool PromptSaveFile(bool supressCancel=false)
+      private bool PromptSaveFile(bool suppressCancel=false)
       {
          bool success = false;
 
          var promptSaveMsg = new MAIN_SAVE_ROAD(Path.GetFileName(DocumentFilePath));
 
          //Hide cancel button for ClosingModels event
-         if (supressCancel)
+         if (suppressCancel)
          {
             // LeftOk hides the cancel button, so the only answers are yes and no.
             promptSaveMsg.DialogFormat = DialogFormat.LeftOk;
@@ -769,13 +769,13 @@ namespace torneTec.ModelDesk.RoadGenerator
             // add (!) file to project after write and prevent double storing
             ProjectPoolAdapter.AddFileToProject(Resources.ComponentName, filePath, ExperimentContentType.Road);
 
-            var navigateMessage = new MAIN_ROAD_SAVE_SUCCESS(Path.GetFileName(storageFilePath));
-            RoadGeneratorMessageManagerAdapter.Instance.Submit(navigateMessage);
+            var savedMsg = new MAIN_ROAD_SAVE_SUCCESS(Path.GetFileName(storageFilePath));
+            RoadGeneratorMessageManagerAdapter.Instance.Submit(savedMsg);
          }
          else
          {
-            var navigateMessage  = new MAIN_ROAD_SAVE_FAIL(Path.GetFileName(storageFilePath));
-            RoadGeneratorMessageManagerAdapter.Instance.Submit(navigateMessage);
+            var savedMsg  = new MAIN_ROAD_SAVE_FAIL(Path.GetFileName(storageFilePath));
+            RoadGeneratorMessageManagerAdapter.Instance.Submit(savedMsg);
          }
          return success;
       }

@@ -38,10 +38,10 @@ namespace torneTec.ModelDesk.RoadGenerator
         public void AutomationDownload()
         {
             RoadGeneratorMessageManagerAdapter.Instance.IsAutomated = true;
-            bool Suscessfull = ActiveRoad.Download(null);
+            bool successful = ActiveRoad.Download(null);
             RoadGeneratorMessageManagerAdapter.Instance.ResetAutomationFlag();
 
-            if (!Suscessfull)
+            if (!successful)
             {
                 throw new Exception();
             }
@@ -65,18 +65,18 @@ namespace torneTec.ModelDesk.RoadGenerator
         public object AutomationLoad(string bstrFilePath)
         {
             RoadGeneratorMessageManagerAdapter.Instance.IsAutomated = true;
-            Automation.IMARoadNetwork roadDoc = null;
+            Automation.IMARoadNetwork automationWrapper = null;
 
             if (this.documentManager != null)
             {
                 // Returns the automation wrapper of the document manager; the file path is not
                 // used and the result is null when no manager is set.
-                roadDoc = this.documentManager.AutomationWrapper;
+                automationWrapper = this.documentManager.AutomationWrapper;
             }
 
             RoadGeneratorMessageManagerAdapter.Instance.ResetAutomationFlag();
 
-            return roadDoc;
+            return automationWrapper;
         }
 
         #endregion IDSRoadEditorNotification
