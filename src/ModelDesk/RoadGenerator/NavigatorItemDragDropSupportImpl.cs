@@ -1,33 +1,33 @@
 using torneTec.ModelDesk.BaseLibraries.ProjectAccess;
-using MDLD = torneTec.ProjectExperimentInternalLib5;
+using ProjectExperiment = torneTec.ProjectExperimentInternalLib5;
 
 namespace torneTec.ModelDesk.RoadGenerator
 {
-    internal class NavigatorItemDragDropSupportImpl : MDLD.IDSNavigatorItemDragDropSupport
+    internal class NavigatorItemDragDropSupportImpl : ProjectExperiment.IDSNavigatorItemDragDropSupport
     {
         #region IDSNavigatorItemDragDropSupport Members
 
-        public int CanDragItem(MDLD.IDSNavigatorItem? DragSource)
+        public int CanDragItem(ProjectExperiment.IDSNavigatorItem? DragSource)
         {
             // Items of this component can never be dragged; they can only be drop targets.
-            return (int)MDLD.dsCanDrag.cdNo;
+            return (int)ProjectExperiment.dsCanDrag.cdNo;
         }
 
-        public int CanDropItem(MDLD.IDSNavigatorItem? DragSource, MDLD.IDSNavigatorItem? DropTarget)
+        public int CanDropItem(ProjectExperiment.IDSNavigatorItem? DragSource, ProjectExperiment.IDSNavigatorItem? DropTarget)
         {
-            int result = (int)MDLD.dsCanDrop.cpNo;
+            int result = (int)ProjectExperiment.dsCanDrop.cpNo;
             // Flag 0x400 marks a static item, and static items never accept drops.
             if ((DropTarget.Flags & 0x400) == 0) // not static item
             {
                 ProjectItemHelper? sourceHelper = new(DragSource);
                 ProjectItemHelper? targetHelper = new(DropTarget);
                 if (targetHelper.AcceptsLinkOfType(sourceHelper.InternalItemType))
-                    result = (int)MDLD.dsCanDrop.cpYes;
+                    result = (int)ProjectExperiment.dsCanDrop.cpYes;
             }
             return result;
         }
 
-        public void ItemDropped(MDLD.IDSNavigatorItem? DragSource, MDLD.IDSNavigatorItem? DropTarget, int Action)
+        public void ItemDropped(ProjectExperiment.IDSNavigatorItem? DragSource, ProjectExperiment.IDSNavigatorItem? DropTarget, int Action)
         {
             // Only road items react to a drop, and dropping a road activates it.
             ProjectItemHelper? projectItemHelper = new(DragSource);
